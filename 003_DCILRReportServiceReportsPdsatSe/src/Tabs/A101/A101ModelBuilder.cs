@@ -106,10 +106,10 @@ public class A101ModelBuilder : BaseTabModelBuilder, IModelBuilder<A101ReportMod
 
         var ldAim = _referenceDataRoot?.LARSLearningDeliveries?.SingleOrDefault(ld => ld.LearnAimRef == learningDelivery.LearnAimRef);
 
-        // Picks the latest employment status dated on or after the aim's start date. It is null if
-        // every status predates the start.
+        // Picks the latest employment status dated on or before the aim's start date, the one
+        // that applied on the first day of learning. It is null if every status postdates the start.
         var currentEmpStat = learner.LearnerEmploymentStatuses?
-            .Where(stat => stat.DateEmpStatApp >= learningDelivery.LearnStartDate)
+            .Where(stat => stat.DateEmpStatApp <= learningDelivery.LearnStartDate)
             .OrderByDescending(stat => stat.DateEmpStatApp)
             .FirstOrDefault();
 

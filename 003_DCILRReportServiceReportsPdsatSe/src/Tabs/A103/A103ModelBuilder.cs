@@ -89,15 +89,14 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A103
                 // Also throws if reference data lists the same aim reference twice. A missing aim
                 // leaves the title and level blank.
                 var larsDelivery = _referenceDataRoot?.LARSLearningDeliveries?.SingleOrDefault(ld => ld.LearnAimRef == learningDelivery.LearnAimRef);
-                // Picks the latest employment status dated on or after the aim start, so a status
-                // recorded before the start is never used here. With statuses dated before and
-                // after the start, only the later ones qualify and the newest wins.
+                // Picks the latest employment status dated on or before the aim start, the status
+                // that applied on the first day of learning; a later change is not used here.
                 var currentEmploymentStatus = learner.LearnerEmploymentStatuses?
-                    .Where(stat => stat.DateEmpStatApp >= learningDelivery.LearnStartDate)
+                    .Where(stat => stat.DateEmpStatApp <= learningDelivery.LearnStartDate)
                     .OrderByDescending(stat => stat.DateEmpStatApp)
                     .FirstOrDefault();
-                // Unlike employment, prior attainment must date on or before the aim start; the
-                // most recent such record supplies the prior level.
+                // Like employment, prior attainment must date on or before the aim start; the most
+                // recent such record supplies the prior level.
                 var priorAttainment = learner.LearnerPriorAttains?
                     .Where(att => att.DateLevelApp <= learningDelivery.LearnStartDate)
                     .OrderByDescending(att => att.DateLevelApp)
@@ -114,7 +113,7 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A103
                     AgeAtAimStart = CalculateAge(learner.DateOfBirthNullable, learningDelivery.LearnStartDate),
                     PriorLevelOnEnrolment = priorAttainment?.PriorLevel,
                     FundingLine = fm36Delivery?.LearningDeliveryValues.LearnDelInitialFundLineType,
-                    PlannedDuration = (int)(learningDelivery.LearnPlanEndDate - learningDelivery.LearnStartDate).TotalDays,
+                    ProgrammePlannedDurationDays = ((int)(learningDelivery.LearnPlanEndDate - learningDelivery.LearnStartDate).TotalDays).ToString(),
                     ProgrammeType = learningDelivery.ProgTypeNullable,
                     AimType = learningDelivery.AimType,
                     AimSequenceNumber = learningDelivery.AimSeqNumber,

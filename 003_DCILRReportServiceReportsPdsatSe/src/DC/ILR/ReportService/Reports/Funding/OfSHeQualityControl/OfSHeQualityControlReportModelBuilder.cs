@@ -346,8 +346,8 @@ namespace DC.ILR.ReportService.Reports.Funding.OfSHeQualityControl
                         var start = DateOnly.FromDateTime(ld.LearnStartDate) < _academicYearService.YearStart ? _academicYearService.YearStart : DateOnly.FromDateTime(ld.LearnStartDate);
                         var duration = end.DayNumber - start.DayNumber;
 
-                        // The lifted <= comparison is false when STULOADNullable is null.
-                        return duration > 14 && ld.LearningDeliveryHEEntity!.STULOADNullable <= minStuload;
+                        // A missing STULOAD is flagged as well as a low one.
+                        return duration > 14 && (ld.LearningDeliveryHEEntity!.STULOADNullable ?? 0) <= minStuload;
                     })
                     .Select(ld => CreateDetailsModel(l, ld, "Learners with very low or missing STULOAD, where the learner was active for more than two weeks")))
                 .ToList();
@@ -478,9 +478,9 @@ namespace DC.ILR.ReportService.Reports.Funding.OfSHeQualityControl
                     .Where(ld =>
                     {
                         var threshold = 10;
-                        // A null PCOLABNullable makes the lifted <= false. Only deliveries with a
+                        // A missing PCOLAB is flagged as well as a low one. Only deliveries with a
                         // partner UKPRN are considered.
-                        return ld.PartnerUKPRNNullable is not null && ld.LearningDeliveryHEEntity?.PCOLABNullable <= threshold;
+                        return ld.PartnerUKPRNNullable is not null && (ld.LearningDeliveryHEEntity?.PCOLABNullable ?? 0) <= threshold;
                     })
                     .Select(ld => CreateDetailsModel(l, ld, "Percentage not taught by this provider is unexpectedly low or not populated")))
                 .ToList();

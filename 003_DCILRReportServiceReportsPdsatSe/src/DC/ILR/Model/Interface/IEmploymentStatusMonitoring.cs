@@ -1,0 +1,9 @@
+namespace DC.ILR.Model.Interface
+{
+    public interface IEmploymentStatusMonitoring
+    {
+        string ESMType { get; }
+
+        int ESMCode { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DC.ILR.Model.Interface
+{
+    public interface ILearningDeliveryFAM
+    {
+        string LearnDelFAMType { get; }
+
+        string LearnDelFAMCode { get; }
+    }
+}

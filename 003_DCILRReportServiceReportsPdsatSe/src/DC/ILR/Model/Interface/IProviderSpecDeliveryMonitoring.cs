@@ -1,0 +1,9 @@
+namespace DC.ILR.Model.Interface
+{
+    public interface IProviderSpecDeliveryMonitoring
+    {
+        string ProvSpecDelMonOccur { get; }
+
+        string ProvSpecDelMon { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DC.ILR.Model.Interface
+{
+    public interface IProviderSpecLearnerMonitoring
+    {
+        string ProvSpecLearnMonOccur { get; }
+
+        string ProvSpecLearnMon { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using DC.ILR.Model.Interface;
+
+namespace DC.ILR.Model
+{
+    public class LLDDAndHealthProblem : ILLDDAndHealthProblem
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace DC.ILR.ReportService.Models.Fm38
+{
+    public class LearningDelivery
+    {
+        public int AimSeqNumber { get; set; }
+
+        public LearningDeliveryValue LearningDeliveryValue { get; set; }
+
+        public List<LearningDeliveryPeriodisedValue> LearningDeliveryPeriodisedValues { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DC.ILR.ReportService.Models.ReferenceData.LARS
+{
+    public class LARSHeCoS
+    {
+        public string LearnAimRef { get; set; }
+
+        public int HeCoSCode { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DC.ILR.ReportService.Service.Interface
+{
+    public interface IAcademicYearService
+    {
+        DateOnly YearStart { get; }
+
+        DateOnly YearEnd { get; }
+    }
+}
