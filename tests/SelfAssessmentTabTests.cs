@@ -8,6 +8,7 @@ using DC.ILR.ReportService.Models.Fm35;
 using DC.ILR.ReportService.Models.Fm36;
 using DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A101;
 using DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A103;
+using DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A205;
 using ESFA.DC.ExcelService;
 using Xunit;
 using FM35LearningDelivery = DC.ILR.ReportService.Models.Fm35.LearningDelivery;
@@ -163,6 +164,33 @@ namespace Tests
             Assert.Equal(new int?[] { 10, 10, null, null }, a103.Select(r => r.EmploymentStatus));
             Assert.Equal("22/08/2026", a103[0].DateEmploymentStatusApplies);
             Assert.Equal("2", a103[0].OtherEmploymentType);
+        }
+
+        [Fact]
+        public void A205TabRendersTheFirstAndSubsequentEmploymentStatus()
+        {
+            var learner = Learner("FM36LRN1", Delivery(36, Start, 1, "ZPROG001"));
+            learner.LearnerEmploymentStatuses = new[]
+            {
+                Status(11, Start.AddDays(-10), ("EII", 4), ("BSI", 1)),
+                Status(10, Start.AddDays(40), ("SEI", 1), ("OET", 2)),
+                Status(12, Start.AddDays(90)),
+            };
+            var workbook = new Workbook();
+            var sheet = workbook.Worksheets.Add("25A-205");
+
+            new A205Tab(new A205ModelBuilder(new RecordingLogger()), new A205RenderService(), new ExcelFileService())
+                .GenerateTab(Context(returnPeriod: 2), Data(new[] { learner }, fm36: Fm36("FM36LRN1")), workbook);
+
+            var cells = sheet.Cells;
+            Assert.Equal("2026/27", cells[4, 1].Value);
+            Assert.Equal(new object[] { "FM36LRN1", 17d, "16-18 Apprenticeship", 36d }, new[] { 0, 5, 6, 7 }.Select(c => cells[14, c].Value));
+            Assert.Equal(new object[] { 11d, "22/08/2026", null, 4d, 1d, null }, Enumerable.Range(18, 6).Select(c => cells[14, c].Value));
+            Assert.Equal(new object[] { 10d, "11/10/2026", 1d, null, null, 2d }, Enumerable.Range(24, 6).Select(c => cells[14, c].Value));
+            Assert.Equal(12d, cells[14, 37].Value);
+            Assert.Equal("£#,##0.00", cells[14, 37].GetStyle().Custom);
+            Assert.Equal("£#,##0.00", cells[14, 30].GetStyle().Custom);
+            Assert.Null(cells[14, 29].GetStyle().Custom);
         }
 
         private static FM36Global Fm36(string learnRefNumber)

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DC.ILR.ReportService.Models.Abstract;
+using DC.ILR.ReportService.Models.Fm36;
 using DC.ILR.ReportService.Reports.Abstract;
 
 namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport
@@ -35,6 +36,43 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport
             };
 
             return periods.Take(returnPeriod).Sum(period => period.GetValueOrDefault());
+        }
+
+        /// <summary>
+        /// Sums one FM36 periodised attribute up to the return period; null (not zero) when
+        /// there is no FM36 delivery, so the cell shows blank rather than 0. An attribute with no
+        /// periodised rows sums to 0.
+        /// </summary>
+        protected decimal? SumPayments(int returnPeriod, string attributeName, LearningDelivery fm38Delivery)
+        {
+            if (fm38Delivery == null)
+            {
+                return null;
+            }
+
+            return fm38Delivery.LearningDeliveryPeriodisedValues
+                    .Where(val => val.AttributeName == attributeName)
+                    .Select(val => val)
+                    .ToList<AbstractPeriodisedValue>()
+                    .Sum(val => SumPeriodValues(returnPeriod, val));
+        }
+
+        /// <summary>
+        /// Same as the single-name overload but adds every attribute whose name is in the list,
+        /// e.g. all instalment attributes, into one total.
+        /// </summary>
+        protected decimal? SumPayments(int returnPeriod, string[] attributeNames, LearningDelivery fm38Delivery)
+        {
+            if (fm38Delivery == null)
+            {
+                return null;
+            }
+
+            return fm38Delivery.LearningDeliveryPeriodisedValues
+                    .Where(val => attributeNames.Contains(val.AttributeName))
+                    .Select(val => val)
+                    .ToList<AbstractPeriodisedValue>()
+                    .Sum(val => SumPeriodValues(returnPeriod, val));
         }
     }
 }

@@ -182,15 +182,15 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A103
                     TotalEmployerPaymentsReimbursedPMR3 = learningDelivery.AppFinRecords?.Where(afr => afr.AFinType == "PMR" && afr.AFinCode == 3)
                             .OrderByDescending(afr => afr.AFinDate)
                             .FirstOrDefault()?.AFinAmount,
-                    OnProgrammePayments = SumPayments("MathEngOnProgPayment", fm36Delivery),
-                    BalancingPayment = SumPayments("MathEngBalPayment", fm36Delivery),
-                    LearningSupportPayments = SumPayments("LearnSuppFundCash", fm36Delivery),
-                    FM36AppInstalments = SumPayments(PeriodisedValuesAttributeNameConstants.FM36ApprenticeshipInstallmentsAttributeNames, fm36Delivery),
-                    FM36AppCompletion = SumPayments("ProgrammeAimCompletionPayment", fm36Delivery),
-                    FM36UpliftYoungApp = SumPayments(PeriodisedValuesAttributeNameConstants.FM36UpliftYoungAppAttributeNames, fm36Delivery),
-                    FM36AdditionalYoungApp = SumPayments(PeriodisedValuesAttributeNameConstants.FM36AdditionalYoungAppAttributeNames, fm36Delivery),
-                    FM36AdditionalDisadvantage = SumPayments(PeriodisedValuesAttributeNameConstants.FM36AdditionalDisadvantageAttributeNames, fm36Delivery),
-                    FM36AdditionalCareLeaverBursary = SumPayments("LearnDelLearnAddPayment", fm36Delivery),
+                    OnProgrammePayments = SumPayments(_returnPeriod, "MathEngOnProgPayment", fm36Delivery),
+                    BalancingPayment = SumPayments(_returnPeriod, "MathEngBalPayment", fm36Delivery),
+                    LearningSupportPayments = SumPayments(_returnPeriod, "LearnSuppFundCash", fm36Delivery),
+                    FM36AppInstalments = SumPayments(_returnPeriod, PeriodisedValuesAttributeNameConstants.FM36ApprenticeshipInstallmentsAttributeNames, fm36Delivery),
+                    FM36AppCompletion = SumPayments(_returnPeriod, "ProgrammeAimCompletionPayment", fm36Delivery),
+                    FM36UpliftYoungApp = SumPayments(_returnPeriod, PeriodisedValuesAttributeNameConstants.FM36UpliftYoungAppAttributeNames, fm36Delivery),
+                    FM36AdditionalYoungApp = SumPayments(_returnPeriod, PeriodisedValuesAttributeNameConstants.FM36AdditionalYoungAppAttributeNames, fm36Delivery),
+                    FM36AdditionalDisadvantage = SumPayments(_returnPeriod, PeriodisedValuesAttributeNameConstants.FM36AdditionalDisadvantageAttributeNames, fm36Delivery),
+                    FM36AdditionalCareLeaverBursary = SumPayments(_returnPeriod, "LearnDelLearnAddPayment", fm36Delivery),
                     ProviderSpecifiedLearnerMonitoringA = learner.ProviderSpecLearnerMonitorings?.SingleOrDefault(mon => mon.ProvSpecLearnMonOccur == "A")?.ProvSpecLearnMon,
                     ProviderSpecifiedLearnerMonitoringB = learner.ProviderSpecLearnerMonitorings?.SingleOrDefault(mon => mon.ProvSpecLearnMonOccur == "B")?.ProvSpecLearnMon,
                     ProviderSpecifiedDeliveryMonitoringA = learningDelivery.ProviderSpecDeliveryMonitorings?.SingleOrDefault(mon => mon.ProvSpecDelMonOccur == "A")?.ProvSpecDelMon,
@@ -221,43 +221,6 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A103
                 _logger.LogError(ex.Message, ex);
                 throw;
             }
-        }
-
-        /// <summary>
-        /// Sums one FM36 periodised attribute up to the current return period; null (not zero) when
-        /// there is no FM36 delivery, so the cell shows blank rather than 0. An attribute with no
-        /// periodised rows sums to 0.
-        /// </summary>
-        private decimal? SumPayments(string attributeName, LearningDelivery fm38Delivery)
-        {
-            if (fm38Delivery == null)
-            {
-                return null;
-            }
-
-            return fm38Delivery.LearningDeliveryPeriodisedValues
-                    .Where(val => val.AttributeName == attributeName)
-                    .Select(val => val)
-                    .ToList<AbstractPeriodisedValue>()
-                    .Sum(val => SumPeriodValues(_returnPeriod, val));
-        }
-
-        /// <summary>
-        /// Same as the single-name overload but adds every attribute whose name is in the list,
-        /// e.g. all instalment attributes, into one total.
-        /// </summary>
-        private decimal? SumPayments(string[] attributeNames, LearningDelivery fm38Delivery)
-        {
-            if (fm38Delivery == null)
-            {
-                return null;
-            }
-
-            return fm38Delivery.LearningDeliveryPeriodisedValues
-                    .Where(val => attributeNames.Contains(val.AttributeName))
-                    .Select(val => val)
-                    .ToList<AbstractPeriodisedValue>()
-                    .Sum(val => SumPeriodValues(_returnPeriod, val));
         }
     }
 }

@@ -43,9 +43,13 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A205
 
         protected override int HeaderDataColumn => 1;
 
-        protected override int CurrencyStartColumn => 29;
+        /// <summary>
+        /// Columns 30 to 37 are the payment values, TotalFunding through TotalFM36Earnings, in the
+        /// order of the array in RenderReportRow.
+        /// </summary>
+        protected override int CurrencyStartColumn => 30;
 
-        protected override int CurrencyEndColumn => 36;
+        protected override int CurrencyEndColumn => 37;
 
         protected override int DataStartColumn => 0;
 
