@@ -28,29 +28,16 @@ namespace Tests
             delivery.ProgTypeNullable = 33;
             var learner = Learner("FM35LRN1", delivery);
             learner.LearnerEmploymentStatuses = new[] { Status(10, Start.AddDays(-30), ("BSI", 3)) };
-            var fm35 = new FM35Global
+            var fm35 = Fm35(new FM35LearningDelivery
             {
-                Learners = new List<FM35Learner>
+                AimSeqNumber = 1,
+                LearningDeliveryValue = new LearningDeliveryValue { AgeAimStart = 19, FundLine = "19+ Adult Skills" },
+                LearningDeliveryPeriodisedValues = new List<DC.ILR.ReportService.Models.Fm35.LearningDeliveryPeriodisedValue>
                 {
-                    new FM35Learner
-                    {
-                        LearnRefNumber = "FM35LRN1",
-                        LearningDeliveries = new List<FM35LearningDelivery>
-                        {
-                            new FM35LearningDelivery
-                            {
-                                AimSeqNumber = 1,
-                                LearningDeliveryValue = new LearningDeliveryValue { AgeAimStart = 19, FundLine = "19+ Adult Skills" },
-                                LearningDeliveryPeriodisedValues = new List<DC.ILR.ReportService.Models.Fm35.LearningDeliveryPeriodisedValue>
-                                {
-                                    new() { AttributeName = "OnProgPayment", Period1 = 100, Period2 = 100, Period3 = 100, Period4 = 100 },
-                                    new() { AttributeName = "AchievePayment", Period2 = 50 },
-                                },
-                            },
-                        },
-                    },
+                    new() { AttributeName = "OnProgPayment", Period1 = 100, Period2 = 100, Period3 = 100, Period4 = 100 },
+                    new() { AttributeName = "AchievePayment", Period2 = 50 },
                 },
-            };
+            });
             var workbook = new Workbook();
             var sheet = workbook.Worksheets.Add("25A-101");
 
@@ -77,27 +64,14 @@ namespace Tests
         public void A101PaymentsAreNullWithoutFundingDataAndZeroWithoutTheAttribute()
         {
             var learner = Learner("FM35LRN1", Delivery(35, Start, 1), Delivery(35, Start, 2));
-            var fm35 = new FM35Global
+            var fm35 = Fm35(new FM35LearningDelivery
             {
-                Learners = new List<FM35Learner>
+                AimSeqNumber = 2,
+                LearningDeliveryPeriodisedValues = new List<DC.ILR.ReportService.Models.Fm35.LearningDeliveryPeriodisedValue>
                 {
-                    new FM35Learner
-                    {
-                        LearnRefNumber = "FM35LRN1",
-                        LearningDeliveries = new List<FM35LearningDelivery>
-                        {
-                            new FM35LearningDelivery
-                            {
-                                AimSeqNumber = 2,
-                                LearningDeliveryPeriodisedValues = new List<DC.ILR.ReportService.Models.Fm35.LearningDeliveryPeriodisedValue>
-                                {
-                                    new() { AttributeName = "AchievePayment", Period1 = 75 },
-                                },
-                            },
-                        },
-                    },
+                    new() { AttributeName = "AchievePayment", Period1 = 75 },
                 },
-            };
+            });
 
             var rows = new A101ModelBuilder(new RecordingLogger()).Build(Context(), Data(new[] { learner }, fm35)).TabData;
 
@@ -191,6 +165,14 @@ namespace Tests
             Assert.Equal("£#,##0.00", cells[14, 37].GetStyle().Custom);
             Assert.Equal("£#,##0.00", cells[14, 30].GetStyle().Custom);
             Assert.Null(cells[14, 29].GetStyle().Custom);
+        }
+
+        private static FM35Global Fm35(FM35LearningDelivery delivery)
+        {
+            return new FM35Global
+            {
+                Learners = new List<FM35Learner> { new FM35Learner { LearnRefNumber = "FM35LRN1", LearningDeliveries = new List<FM35LearningDelivery> { delivery } } },
+            };
         }
 
         private static FM36Global Fm36(string learnRefNumber)
