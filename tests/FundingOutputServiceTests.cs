@@ -52,6 +52,17 @@ namespace Tests
         }
 
         [Fact]
+        public async Task AFirstPageWithNoContentGivesAnEmptyResult()
+        {
+            var handler = new PageHandler(page => new HttpResponseMessage(HttpStatusCode.NoContent));
+
+            var result = await Service(handler, new RecordingLogger()).GetFundingOutputAsync(10000001, "2627", 4, CancellationToken.None);
+
+            Assert.Equal(10000001, result.UKPRN);
+            Assert.Null(result.Learners);
+        }
+
+        [Fact]
         public async Task RetriesAPageThatFailsOnce()
         {
             var failed = false;

@@ -26,7 +26,7 @@ namespace Tests
         {
             var delivery = Delivery(35, Start);
             delivery.ProgTypeNullable = 33;
-            var learner = Learner("FM35LRN1", delivery);
+            var learner = Learner("FM35LRN1", delivery, Delivery(36, Start, 2));
             learner.LearnerEmploymentStatuses = new[] { Status(10, Start.AddDays(-30), ("BSI", 3)) };
             var fm35 = Fm35(new FM35LearningDelivery
             {
@@ -134,7 +134,7 @@ namespace Tests
             var a101 = new A101ModelBuilder(new RecordingLogger()).Build(Context(), data).TabData;
             var a103 = new A103ModelBuilder(new RecordingLogger()).Build(Context(), data).TabData;
 
-            Assert.Equal(new int?[] { 10, 10, null, null }, a101.Select(r => r.EmploymentStatusOnFirstDayOfLearning));
+            Assert.Equal(new int?[] { 10, null }, a101.Select(r => r.EmploymentStatusOnFirstDayOfLearning));
             Assert.Equal(new int?[] { 10, 10, null, null }, a103.Select(r => r.EmploymentStatus));
             Assert.Equal("22/08/2026", a103[0].DateEmploymentStatusApplies);
             Assert.Equal("2", a103[0].OtherEmploymentType);

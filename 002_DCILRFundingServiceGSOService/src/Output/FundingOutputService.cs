@@ -41,8 +41,8 @@ namespace DC.ILR.FundingService.GSO.Service.Output
                 _logger.LogDebug("Get short courses earnings API being called for url: " + url);
 
                 // The first page is fetched on its own because it supplies TotalPages for the
-                // rest.
-                earnings = await GetEarningsAsync(url + "&page=1&pageSize=" + _apiSettings.GSOEarningsApiPageSize, cancellationToken);
+                // rest; no content gives an empty result.
+                earnings = await GetEarningsAsync(url + "&page=1&pageSize=" + _apiSettings.GSOEarningsApiPageSize, cancellationToken) ?? new GSOGlobal();
                 earnings.UKPRN = ukprn;
 
                 // Further pages are requested only when the first page returned learners.
@@ -55,7 +55,10 @@ namespace DC.ILR.FundingService.GSO.Service.Output
                         for (int i = 2; i <= earnings.TotalPages; i++)
                         {
                             GSOGlobal nextPageResult = await GetEarningsAsync($"{url}&page={i}&pageSize={_apiSettings.GSOEarningsApiPageSize}", cancellationToken);
-                            earnings.Learners.AddRange(nextPageResult.Learners);
+                            if (nextPageResult?.Learners != null)
+                            {
+                                earnings.Learners.AddRange(nextPageResult.Learners);
+                            }
                         }
                     }
                 }

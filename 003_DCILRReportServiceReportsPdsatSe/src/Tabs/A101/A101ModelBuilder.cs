@@ -65,9 +65,8 @@ public class A101ModelBuilder : BaseTabModelBuilder, IModelBuilder<A101ReportMod
 
     private void BuildReportData(A101ReportModel model)
     {
-        // Learners are chosen if any of their deliveries has fund model 35 or 38, but every
-        // delivery of a chosen learner is then mapped. ToDictionary throws if two learners share a
-        // LearnRefNumber.
+        // Learners are chosen if any of their deliveries has fund model 35 or 38, and only those
+        // deliveries are mapped. ToDictionary throws if two learners share a LearnRefNumber.
         var learners = _ilrMessage.Learners?
             .Where(l => l.LearningDeliveries?.Any(ld => ld.FundModel == 35 ||
                                                         ld.FundModel == 38)
@@ -83,7 +82,7 @@ public class A101ModelBuilder : BaseTabModelBuilder, IModelBuilder<A101ReportMod
 
         foreach (var learner in learners)
         {
-            foreach (var learningDelivery in learner.Value.LearningDeliveries)
+            foreach (var learningDelivery in learner.Value.LearningDeliveries.Where(ld => ld.FundModel == 35 || ld.FundModel == 38))
             {
                 model.TabData.Add(MapData(learner.Value, learningDelivery));
             }

@@ -141,12 +141,10 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A103
                     EmploymentStatus = currentEmploymentStatus?.EmpStat,
                     DateEmploymentStatusApplies = currentEmploymentStatus?.DateEmpStatApp.ToString(DateFormat),
                     EmployerIdentifier = currentEmploymentStatus?.EmpIdNullable,
-                    SmallEmployer = learner.LearnerEmploymentStatuses != null ? 
-                        string.Join(",", learner.LearnerEmploymentStatuses
-                            .Where(status => status.EmploymentStatusMonitorings != null)
-                            .SelectMany(status => status.EmploymentStatusMonitorings
-                                .Where(mon => mon.ESMType == "SEM")
-                                .Select(mon => mon.ESMCode.ToString()))) : 
+                    SmallEmployer = currentEmploymentStatus?.EmploymentStatusMonitorings != null ? 
+                        string.Join(",", currentEmploymentStatus.EmploymentStatusMonitorings
+                            .Where(mon => mon.ESMType == "SEM")
+                            .Select(mon => mon.ESMCode.ToString())) : 
                         string.Empty,
                     OtherEmploymentType = currentEmploymentStatus?.EmploymentStatusMonitorings != null ? 
                         string.Join(",", currentEmploymentStatus.EmploymentStatusMonitorings

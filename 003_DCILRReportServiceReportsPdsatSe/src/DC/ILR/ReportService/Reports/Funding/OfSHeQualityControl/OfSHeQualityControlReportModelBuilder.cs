@@ -78,11 +78,11 @@ namespace DC.ILR.ReportService.Reports.Funding.OfSHeQualityControl
                             // Only deliveries that pass this filter are checked, and it guarantees
                             // a non-null LearningDeliveryHEEntity. The null-forgiving use in
                             // LowOrMissingStuload depends on it. A delivery must have started on
-                            // or before YearEnd, have no end date or end after YearStart, not be
+                            // or before YearEnd, have no end date or end on or after YearStart, not be
                             // ZPROG001, and have a LARS level in baseValidNotionalNVQLevelv2.
                             return ld.LearningDeliveryHEEntity is not null &&
                                     DateOnly.FromDateTime(ld.LearnStartDate) <= _academicYearService.YearEnd &&
-                                   (ld.LearnActEndDateNullable is null || DateOnly.FromDateTime(ld.LearnActEndDateNullable.Value) > _academicYearService.YearStart) &&
+                                   (ld.LearnActEndDateNullable is null || DateOnly.FromDateTime(ld.LearnActEndDateNullable.Value) >= _academicYearService.YearStart) &&
                                     ld.LearnAimRef != "ZPROG001" && baseValidNotionalNVQLevelv2.Contains(larsLearningDelivery.NotionalNVQLevelv2) &&
                                     !isCompletedWithdrawn;
                         })
