@@ -21,10 +21,10 @@ namespace DC.ILR.FundingService.GSO.Service
         private readonly HttpClient _httpClient;
         private readonly IJsonSerializationService _jsonSerializationService;
 
-		public HttpClientService(IJsonSerializationService jsonSerializationService, HttpClient httpClient, ILogger logger)
-		{
+        public HttpClientService(IJsonSerializationService jsonSerializationService, HttpClient httpClient, ILogger logger)
+        {
             _jsonSerializationService = jsonSerializationService;
-			_httpClient = httpClient;
+            _httpClient = httpClient;
             _logger = logger;
         }
 
@@ -51,7 +51,7 @@ namespace DC.ILR.FundingService.GSO.Service
                 // throws HttpRequestException, which carries neither.
                 if (!response.IsSuccessStatusCode)
                 {
-                    _logger.LogError($"External API call unsuccessful - {response.StatusCode} response for url :{url}"); ;
+                    _logger.LogError($"External API call unsuccessful - {response.StatusCode} response for url :{url}");
                 }
 
                 response.EnsureSuccessStatusCode();

@@ -30,7 +30,7 @@ namespace DC.ILR.FundingService.GSO.Service.Output
 
         public async Task<GSOGlobal> GetFundingOutputAsync(int ukprn, string collectionYear, int collectionPeriod, CancellationToken cancellationToken)
         {
-            GSOGlobal earnings = new GSOGlobal();
+            GSOGlobal earnings;
 
             try
             {
