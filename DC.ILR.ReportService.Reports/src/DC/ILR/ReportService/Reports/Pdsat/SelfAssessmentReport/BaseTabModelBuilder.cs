@@ -43,17 +43,15 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport
         /// there is no FM36 delivery, so the cell shows blank rather than 0. An attribute with no
         /// periodised rows sums to 0.
         /// </summary>
-        protected decimal? SumPayments(int returnPeriod, string attributeName, LearningDelivery fm38Delivery)
+        protected decimal? SumPayments(int returnPeriod, string attributeName, LearningDelivery fm36Delivery)
         {
-            if (fm38Delivery == null)
+            if (fm36Delivery == null)
             {
                 return null;
             }
 
-            return fm38Delivery.LearningDeliveryPeriodisedValues
+            return fm36Delivery.LearningDeliveryPeriodisedValues
                     .Where(val => val.AttributeName == attributeName)
-                    .Select(val => val)
-                    .ToList<AbstractPeriodisedValue>()
                     .Sum(val => SumPeriodValues(returnPeriod, val));
         }
 
@@ -61,17 +59,15 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport
         /// Same as the single-name overload but adds every attribute whose name is in the list,
         /// e.g. all instalment attributes, into one total.
         /// </summary>
-        protected decimal? SumPayments(int returnPeriod, string[] attributeNames, LearningDelivery fm38Delivery)
+        protected decimal? SumPayments(int returnPeriod, string[] attributeNames, LearningDelivery fm36Delivery)
         {
-            if (fm38Delivery == null)
+            if (fm36Delivery == null)
             {
                 return null;
             }
 
-            return fm38Delivery.LearningDeliveryPeriodisedValues
+            return fm36Delivery.LearningDeliveryPeriodisedValues
                     .Where(val => attributeNames.Contains(val.AttributeName))
-                    .Select(val => val)
-                    .ToList<AbstractPeriodisedValue>()
                     .Sum(val => SumPeriodValues(returnPeriod, val));
         }
     }
