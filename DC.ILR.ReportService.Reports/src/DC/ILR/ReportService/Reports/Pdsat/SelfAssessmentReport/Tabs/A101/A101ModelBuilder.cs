@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using DC.ILR.Model.Interface;
-using DC.ILR.ReportService.Models.Abstract;
 using DC.ILR.ReportService.Models.Fm35;
 using DC.ILR.ReportService.Models.Fm38;
 using DC.ILR.ReportService.Models.ReferenceData;
@@ -71,7 +69,7 @@ public class A101ModelBuilder : BaseTabModelBuilder, IModelBuilder<A101ReportMod
             .Where(l => l.LearningDeliveries?.Any(ld => ld.FundModel == 35 ||
                                                         ld.FundModel == 38)
                         ?? false)
-            .ToDictionary(l => l.LearnRefNumber) ?? null;
+            .ToDictionary(l => l.LearnRefNumber);
 
         // Happens only when the message has no learner collection. The tab is then returned with
         // no rows and zero counts.
@@ -93,7 +91,7 @@ public class A101ModelBuilder : BaseTabModelBuilder, IModelBuilder<A101ReportMod
     {
         var fundModel35 = learningDelivery.FundModel == 35;
         int? age = null;
-        var programmeTypeCondition = learningDelivery.ProgTypeNullable is not null && learningDelivery.ProgTypeNullable == 33;
+        var programmeTypeCondition = learningDelivery.ProgTypeNullable == 33;
 
         // SingleOrDefault throws if the funding output holds the same learner twice. The same
         // holds for the aim sequence lookups below.
@@ -222,7 +220,7 @@ public class A101ModelBuilder : BaseTabModelBuilder, IModelBuilder<A101ReportMod
         // Only the list for the aim's own model is summed. A non-35 aim is always read from FM38
         // data. Each value is totalled up to the current return period by SumPeriodValues.
         return !fundModel35
-            ? fm38Delivery.LearningDeliveryPeriodisedValues.Where(val => val.AttributeName == attributeName).Select(val => (AbstractPeriodisedValue)val).ToList().Sum(val => SumPeriodValues(_returnPeriod, val))
-            : fm35Delivery.LearningDeliveryPeriodisedValues.Where(val => val.AttributeName == attributeName).Select(val => (AbstractPeriodisedValue)val).ToList().Sum(val => SumPeriodValues(_returnPeriod, val));
+            ? fm38Delivery.LearningDeliveryPeriodisedValues.Where(val => val.AttributeName == attributeName).Sum(val => SumPeriodValues(_returnPeriod, val))
+            : fm35Delivery.LearningDeliveryPeriodisedValues.Where(val => val.AttributeName == attributeName).Sum(val => SumPeriodValues(_returnPeriod, val));
     }
 }
