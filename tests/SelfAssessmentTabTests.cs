@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Aspose.Cells;
-using DC.ILR.Model;
-using DC.ILR.Model.Interface;
 using DC.ILR.ReportService.Models.Fm35;
 using DC.ILR.ReportService.Models.Fm36;
 using DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A101;

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using DC.ILR.Model;
 using DC.ILR.Model.Interface;
 using DC.ILR.ReportService.Models.ReferenceData;
 using DC.ILR.ReportService.Models.ReferenceData.LARS;
@@ -535,7 +533,7 @@ namespace DC.ILR.ReportService.Reports.Funding.OfSHeQualityControl
                 .ToList();
         }
 
-           private List<DetailsModel> UndergraduateReturnedNonStandardYearofInstance(
+        private List<DetailsModel> UndergraduateReturnedNonStandardYearofInstance(
             List<FilteredLearner> learners,
             IDictionary<string, LARSLearningDelivery> larsLearningDeliveryDictionary)
         {

@@ -4,9 +4,7 @@ using DC.ILR.Model.Interface;
 using DC.ILR.ReportService.Service.Interface;
 using DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Models;
 using DC.ILR.ReportService.Models.Fm36;
-using DC.ILR.ReportService.Models.Abstract;
 using DC.ILR.ReportService.Models.ReferenceData;
-using DC.ILR.ReportService.Models.ReferenceData.LARS;
 using System.Linq;
 using DC.ILR.ReportService.Reports.Constants;
 

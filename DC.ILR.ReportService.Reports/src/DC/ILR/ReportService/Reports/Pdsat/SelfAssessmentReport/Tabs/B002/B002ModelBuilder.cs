@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DC.ILR.Model.Interface;
 using DC.ILR.ReportService.Models.ReferenceData;
-using DC.ILR.ReportService.Models.ReferenceData.Organisations;
 using DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Models;
 using DC.ILR.ReportService.Service.Interface;
 
