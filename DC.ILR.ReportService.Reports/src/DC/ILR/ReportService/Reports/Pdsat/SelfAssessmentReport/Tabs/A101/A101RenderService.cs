@@ -58,7 +58,7 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A101
 
         protected override int CurrencyEndColumn => 46;
 
-        protected override int DataStartColumn => 0;
+        protected override int DataStartColumn => FirstDataColumn;
 
         /// <summary>
         /// The row array holds 54 values, in columns 0 to 53, so the styled range ending at 55

@@ -51,7 +51,7 @@ namespace DC.ILR.ReportService.Reports.Pdsat.SelfAssessmentReport.Tabs.A205
 
         protected override int CurrencyEndColumn => 37;
 
-        protected override int DataStartColumn => 0;
+        protected override int DataStartColumn => FirstDataColumn;
 
         /// <summary>
         /// Must equal the data array length minus one: 44 values fill columns 0 to 43.
